@@ -1,0 +1,20 @@
+using UnityEngine;
+public class Coin : MonoBehaviour {
+    [SerializeField]
+    private GameObject coinExplosion;
+
+    private void OnTriggerEnter(Collider other) {
+        if(other.CompareTag("Player")) {
+            // The collected coin's position becomes the static revive point used by
+            // WatchVideoReward.
+            Player.fhd = gameObject.transform.position;
+            Debug.Log("当前复活点：" + Player.fhd);
+            SoundManager.Instance.Coin();
+            // Every coin is worth 15. The setter raises the wallet change event.
+            Singleton<GameManager>.Instance.wallet.Amount += 15;
+
+            GameObject explosion = Instantiate(coinExplosion, transform.position, Quaternion.Euler(-90, 0, 0));
+            Destroy(gameObject);
+        }
+    }
+}
