@@ -82,6 +82,7 @@ public class EnemyMovement : MonoBehaviour
                             }
                             waitTime = startWaitTime;
                         }         
+                        waitTime = waitTime - Time.deltaTime;
                     }
         }
     }

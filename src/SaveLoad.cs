@@ -87,6 +87,7 @@ public class SaveLoad : MonoBehaviour
         SaveScore(score);
         SavePlayer(player);
         SaveVolume(volume);
+        SaveBoolPlay(playState);
     }
     
 
