@@ -33,13 +33,14 @@ public static class Program
         return 0;
     }
 
-    /// <summary>Hands SceneManager the level's builder and loads build index 0.</summary>
+    /// <summary>Hands SceneManager the level's builder, loads build index 0 and runs its first frame.</summary>
     public static bool Open(string level)
     {
         if(level == "road") SceneManager.builder = Scenes.Road;
         else if(level == "path") SceneManager.builder = Scenes.Path;
         else return false;
         SceneManager.Load(0);
+        Engine.Frame();
         return true;
     }
 
