@@ -24,6 +24,7 @@ public abstract class GameTest
     protected static GameObject Find(string name) => Program.Find(name);
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
     protected static GameObject[] All(string name) => Engine.Live().Where(g => g.name == name).ToArray();
+    protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual);
     protected static T Field<T>(object target, string name) =>
         (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 }
