@@ -129,7 +129,7 @@ namespace UnityEngine
                     if(Serialized(f)) f.SetValue(to, MapValue(f.GetValue(from), map));
         }
 
-        static bool Serialized(FieldInfo f) => (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)))
+        static bool Serialized(FieldInfo f) => !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)))
             && Plain(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType);
         static bool Plain(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
 

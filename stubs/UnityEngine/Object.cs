@@ -92,7 +92,7 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        [NonSerialized] public GameObject gameObject;
+        public GameObject gameObject { get; internal set; }
         internal bool awoken, started;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
