@@ -56,7 +56,7 @@ public static class Program
             else if(words[0] == "prefs" && words.Count == 1) Console.WriteLine(string.Join("\n", PlayerPrefs.Lines()));
             else throw new FormatException("unknown command: " + line);
         }
-        catch(Exception e) when(e is FormatException || e is ArgumentException || e is OverflowException)
+        catch(Exception e)
         {
             Console.WriteLine("error: " + e.Message);
         }

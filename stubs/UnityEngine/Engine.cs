@@ -68,7 +68,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message method of a MonoBehaviour, logging what it throws, as Unity does.</summary>
-        public static void Send(Component c, string message, object arg = null)
+        internal static void Send(Component c, string message, object arg = null)
         {
             if(!(c is MonoBehaviour)) return;
             Type type = c.GetType();

@@ -12,10 +12,8 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-        public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
         public Transform parent { get => m_Parent; set => SetParent(value); }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public void SetAsFirstSibling()
         {
