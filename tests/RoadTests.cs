@@ -169,7 +169,8 @@ public class RoadTests : GameTest
     [Fact]
     public void TheRoadFormsUnderThePlayerAndStays()
     {
-        Open(4);
+        // Level 2's one hop runs along +x, so its box container is turned half round.
+        Open(2);
         Transform[] cubes = Get<BoxContainer>("Box container(Clone)").cubes;
         Assert.Contains(cubes, c => c.position.y < 0);
         Play("click Player BeginMovement", "wait 26", "click Player StopMovement", "wait 100");

@@ -70,8 +70,9 @@ namespace UnityEngine
             Vector3 a = from.normalized, b = to.normalized;
             float dot = Vector3.Dot(a, b);
             if(dot > 0.99999f) return identity;
-            Vector3 axis = dot < -0.99999f ? Vector3.Cross(a, Vector3.up) : Vector3.Cross(a, b);
-            if(axis.magnitude < 1e-5f) axis = Vector3.Cross(a, Vector3.right);
+            // Opposite vectors turn about the part of up that is square to them.
+            Vector3 axis = dot < -0.99999f ? Vector3.Cross(Vector3.Cross(a, Vector3.up), a) : Vector3.Cross(a, b);
+            if(axis.magnitude < 1e-5f) axis = Vector3.right;
             axis = axis.normalized;
             return Axis(MathF.Acos(Math.Clamp(dot, -1f, 1f)) * Mathf.Rad2Deg, new N.Vector3(axis.x, axis.y, axis.z));
         }

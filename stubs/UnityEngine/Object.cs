@@ -23,8 +23,7 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if(go != null) Engine.destroyQueue.Add(go);
+            if(obj is GameObject go) Engine.destroyQueue.Add(go);
         }
         public static void DontDestroyOnLoad(Object target) => ((target as GameObject) ?? (target as Component).gameObject).Root.kept = true;
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
