@@ -213,7 +213,6 @@ namespace UnityEngine
         public static void Reset()
         {
             DestroyScene(true);
-            objects.Clear();
             destroyQueue.Clear();
             coroutines.Clear();
             Physics.touching.Clear();

@@ -38,8 +38,8 @@ namespace UnityEngine
                 for(int j = i + 1; j < all.Count; j++)
                 {
                     SphereCollider a = all[i], b = all[j];
-                    if(a.gameObject == b.gameObject || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
-                    if(Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
+                    if(a.gameObject == b.gameObject || Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
+                    if(a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
                     now.Add((a, b));
                     if(touching.Contains((a, b))) continue;
                     foreach(Component c in a.gameObject.components.ToList()) Engine.Send(c, "OnTriggerEnter", b);
