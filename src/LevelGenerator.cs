@@ -67,6 +67,9 @@ public class LevelGenerator : MonoBehaviour {
             Destroy(obstacles[i].gameObject);
         }
         obstacles.Clear();
+        for(int i = 0; i < transform.childCount; ++i) {
+            Destroy(transform.GetChild(i).gameObject);
+        }
     }
     private void GenerateLevel() {
         lastNodeGiven = 0;
@@ -150,9 +153,7 @@ public class LevelGenerator : MonoBehaviour {
             nodes.Add(spawnObject.transform);
         }
 
-        // The regeneration runs under the same seed, but Random has already advanced. Clear
-        // destroys only the listed nodes and obstacles, and boxes, gradients and coins stay in the
-        // scene.
+        // Clear destroys all that the failed attempt placed before the level is generated again.
         if(isForce) {
             Clear();
             GenerateLevel();

@@ -123,10 +123,9 @@ public class Player : MonoBehaviour {
     }
 
     private void ChangeNodes() {
-        // The 0.05 snap tolerance must exceed nothing larger than one physics step, which is speed
-        // * fixedDeltaTime (10 * 0.02 = 0.2 by default). A bigger step could overshoot the node
-        // and never switch.
-        if(Vector3.Distance(transform.position, pointB.position) <= 0.05f) {
+        // The node counts as reached within 0.05 of it along the hop, or once passed, so a step
+        // that does not land on it still switches nodes.
+        if(Vector3.Dot(pointB.position - transform.position, movingDir) <= 0.05f) {
             pointA = pointB;
             pointB = levelGenerator.GetNextNode();
             transform.position = pointA.position;

@@ -49,7 +49,7 @@ public class UIManager : Singleton<UIManager>
         if (playerWon) gameAnim.SetTrigger("Win");
         else{
             gameAnim.SetTrigger("Lost");
-            Debug.Log("调用"+1+"次");
+            Debug.Log("调用"+i+"次");
             i++;
         }   
     }

@@ -51,6 +51,13 @@ public class RoadTests : GameTest
         Assert.Equal(node.position, Player.position);
         Play("wait 40");
         Assert.NotEqual(node.position, Player.position);
+
+        // A speed whose steps do not land on the node still stops there.
+        Engine.Reset();
+        Open(4);
+        Get<global::Player>("Player").Set("speed", 11f);
+        Play("click Player BeginMovement", "wait 25");
+        Assert.Equal(Find("Node(Clone)#2").transform.position, Player.position);
     }
 
     [Fact]

@@ -15,6 +15,7 @@ namespace UnityEngine
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
         public Transform parent { get => m_Parent; set => SetParent(value); }
         public Transform GetChild(int index) => children[index];
+        public int childCount => children.Count;
         public void SetAsFirstSibling()
         {
             m_Parent.children.Remove(this);
