@@ -7,8 +7,8 @@ public class Coin : MonoBehaviour {
         if(other.CompareTag("Player")) {
             // The collected coin's position becomes the static revive point used by
             // WatchVideoReward.
-            Player.fhd = gameObject.transform.position;
-            Debug.Log("当前复活点：" + Player.fhd);
+            Player.revivePoint = gameObject.transform.position;
+            Debug.Log("当前复活点：" + Player.revivePoint);
             SoundManager.Instance.Coin();
             // Every coin is worth 15. The setter raises the wallet change event.
             Singleton<GameManager>.Instance.wallet.Amount += 15;

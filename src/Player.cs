@@ -25,7 +25,7 @@ public class Player : MonoBehaviour {
     private void OnEnable() {
         GameManager.OnGameOver += Finish;
         // Until a coin is collected, the revive point is where the player stands when enabled.
-        fhd = gameObject.transform.position;
+        revivePoint = gameObject.transform.position;
 
     }
 
@@ -86,7 +86,7 @@ public class Player : MonoBehaviour {
         }
     }
 
-    public static Vector3 fhd;
+    public static Vector3 revivePoint;
     /// <summary>
     /// 看广告复活
     /// </summary>
@@ -95,7 +95,7 @@ public class Player : MonoBehaviour {
         GameObject.Find("Game Manager").GetComponent<GameManager>().isGameOver = false;
         Gameanima.SetTrigger("null");
         // A revive puts the player at the last coin taken, keeping pointA and pointB as they were.
-        gameObject.transform.position = fhd;
+        gameObject.transform.position = revivePoint;
         enabled = true;
 
     }

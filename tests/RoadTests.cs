@@ -70,7 +70,7 @@ public class RoadTests : GameTest
         Assert.Equal("16", Get<Text>("Coins").text);
         Assert.Equal("Coin", Find("Game Manager").Components.OfType<AudioSource>().Last().oneShots.Single().name);
         Assert.Single(All("Coin(Clone)"));
-        Assert.Equal(coin, global::Player.fhd);
+        Assert.Equal(coin, global::Player.revivePoint);
     }
 
     static void HoldUntilTheSpinnerHits()
@@ -98,7 +98,7 @@ public class RoadTests : GameTest
         Assert.Equal(new Vector3(5f, 0, 8.66f).ToString(), Player.position.ToString());
         Assert.False(Singleton<GameManager>.Instance.isGameOver);
         Play("wait 5");
-        Assert.Equal(1f, Vector3.Distance(Player.position, global::Player.fhd), 3);
+        Assert.Equal(1f, Vector3.Distance(Player.position, global::Player.revivePoint), 3);
     }
 
     [Fact]
