@@ -2,19 +2,18 @@ using UnityEngine;
 
 public class DontDestroy : MonoBehaviour
 {
-    public static DontDestroy instante;
+    public static DontDestroy instance;
     
-    [HideInInspector]
     private void Awake()
     {
        
         // The first instance is kept; any later copy destroys its own GameObject.
-        if (instante == null)
+        if (instance == null)
         {
             
-            instante = this;
+            instance = this;
         }  
-        else if (instante != this) {
+        else if (instance != this) {
             
            
             Destroy(gameObject);
