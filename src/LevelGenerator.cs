@@ -35,14 +35,14 @@ public class LevelGenerator : MonoBehaviour {
     private int lastNodeGiven = 0;
     private void Awake() {
         levelSeed = PlayerPrefs.GetInt("Level", 1);
-        SetDificulty();
+        SetDifficulty();
         GenerateLevel();
     }
     /// <summary>
     /// Levels 1 to 9 scale with the level: level 5 gives 5 nodes and 50% for both obstacle chances.
     /// Level 1 is raised to 2 nodes, so there is always a start and a finish.
     /// </summary>
-    private void SetDificulty() {
+    private void SetDifficulty() {
         if(levelSeed < 10) {
             nodeCount = levelSeed;
             if(nodeCount < 2) {
@@ -186,11 +186,11 @@ public class LevelGenerator : MonoBehaviour {
     /// <summary>
     /// Random.Range(-1, 2) gives -1, 0 or 1, so each hop turns by -60°, 0° or +60° in the XZ plane.
     /// </summary>
-    private Vector3 RandomPointOnHexagon(Vector3 previusPosition, float distance) {
+    private Vector3 RandomPointOnHexagon(Vector3 previousPosition, float distance) {
         Vector3 point = Vector3.zero;
         float angle = Random.Range(-1, 2) * 60 * Mathf.Deg2Rad;
         point = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle));
-        point = previusPosition + point.normalized * distance;
+        point = previousPosition + point.normalized * distance;
         return point;
     }
 
