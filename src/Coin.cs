@@ -13,7 +13,7 @@ public class Coin : MonoBehaviour {
             // Every coin is worth 15. The setter raises the wallet change event.
             Singleton<GameManager>.Instance.wallet.Amount += 15;
 
-            GameObject explosion = Instantiate(coinExplosion, transform.position, Quaternion.Euler(-90, 0, 0));
+            Instantiate(coinExplosion, transform.position, Quaternion.Euler(-90, 0, 0));
             Destroy(gameObject);
         }
     }

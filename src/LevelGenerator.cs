@@ -144,7 +144,7 @@ public class LevelGenerator : MonoBehaviour {
                 if(i > 0) {
                     NodeObstacle(spawnPosition);
 
-                    GameObject coins = Instantiate(coinPrefab, spawnPosition, Quaternion.identity, transform);
+                    Instantiate(coinPrefab, spawnPosition, Quaternion.identity, transform);
 
                 }
             }

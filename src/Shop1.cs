@@ -22,7 +22,7 @@ public class Shop1 : MonoBehaviour
         // Creates one holder per skin, in array order, under content.
         for (int i = 0; i < skins.Length; i++)
         {
-            GameObject g = Instantiate(skinHolderPrefab,content) as GameObject;
+            GameObject g = Instantiate(skinHolderPrefab,content);
             g.GetComponent<SkinHolder1>().SetSkinHolder(skins[i]);
         }
         
