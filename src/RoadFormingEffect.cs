@@ -45,8 +45,8 @@ public class RoadFormingEffect : MonoBehaviour
                 // Once a cube reaches y >= 0 it is never touched again, so a formed road stays up.
                 if (container.cubes[i].position.y < 0)
                 {
-                    Vector3 size = container.cubes[i].position;
-                    float mag = Magnitude(transform.position, size);
+                    Vector3 cubePosition = container.cubes[i].position;
+                    float mag = Magnitude(transform.position, cubePosition);
                     if (mag <= boxRadius)
                     {
                         float normalizedMag = mag / boxRadius;
@@ -57,33 +57,33 @@ public class RoadFormingEffect : MonoBehaviour
                         {
                             height = 0;
                         }
-                        size.y = height;
+                        cubePosition.y = height;
                     }
                     else
                     {
                         // Out of range, the cube resets to -5.5, below the edge value of -5.
-                        size.y = -5.5f;
+                        cubePosition.y = -5.5f;
                     }
-                    container.cubes[i].position = size;
+                    container.cubes[i].position = cubePosition;
                 }
             }
 
             for(int i = 0; i < container.sidesCubes.Length; ++i)
             {
-                Vector3 size = container.sidesCubes[i].position;
-                float mag = Magnitude(transform.position, size);
+                Vector3 cubePosition = container.sidesCubes[i].position;
+                float mag = Magnitude(transform.position, cubePosition);
                 if (mag <= sideRaius)
                 {
                     float normalizedMag = mag / sideRaius;
                     // Side cubes are rechecked every frame, so they rise only while the player is
                     // near and sink again afterwards.
-                    size.y = (1 - (normalizedMag * normalizedMag * normalizedMag)) * 5 - 5f;
+                    cubePosition.y = (1 - (normalizedMag * normalizedMag * normalizedMag)) * 5 - 5f;
                 }
                 else
                 {
-                    size.y = -5.5f;
+                    cubePosition.y = -5.5f;
                 }
-                container.sidesCubes[i].position = size;
+                container.sidesCubes[i].position = cubePosition;
             }
         }
         
