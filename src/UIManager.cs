@@ -12,7 +12,7 @@ public class UIManager : Singleton<UIManager>
     [SerializeField] private GameObject sfxOn;
     [SerializeField] private GameObject musicOff;
     [SerializeField] private GameObject musicOn;
-    int i = 1;
+    int loseCount = 1;
     /// <summary>
     /// Handlers are added here and removed in OnDisable, so the wallet and the static game-over
     /// event keep no handler for a disabled UI.
@@ -49,8 +49,8 @@ public class UIManager : Singleton<UIManager>
         if (playerWon) gameAnim.SetTrigger("Win");
         else{
             gameAnim.SetTrigger("Lost");
-            Debug.Log("调用"+i+"次");
-            i++;
+            Debug.Log("调用"+loseCount+"次");
+            loseCount++;
         }   
     }
 
